@@ -297,7 +297,8 @@ namespace Keystroke.GUID2Field
 
                         MessageBox.Show(null, GetString(232), GetMessageTitle(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         // The form closes only after a finished run. Declining or failing leaves
-                        // it open.
+                        // it open. A disabled form ignores Close under Mono, so it is enabled first.
+                        Enabled(this);
                         Close();
                     }
                     else
@@ -402,6 +403,7 @@ namespace Keystroke.GUID2Field
                         }
 
                         MessageBox.Show(null, GetString(232), GetMessageTitle(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        Enabled(this);
                         Close();
                     }
                     else
