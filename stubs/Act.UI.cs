@@ -165,16 +165,12 @@ namespace Act.UI.Core
             subItems.Remove(item);
         }
 
-        // This control or the first one below it with that ID, or null.
-        internal CommandBarControl Find(string id)
+        // The first of these controls, or of the items below them, with that ID; null when there is none.
+        internal static CommandBarControl Find(IEnumerable<CommandBarControl> controls, string id)
         {
-            if (ID == id)
+            foreach (CommandBarControl control in controls)
             {
-                return this;
-            }
-            foreach (CommandBarControl item in subItems)
-            {
-                CommandBarControl found = item.Find(id);
+                CommandBarControl found = control.ID == id ? control : Find(control.subItems, id);
                 if (found != null)
                 {
                     return found;
@@ -218,18 +214,7 @@ namespace Act.UI.Core
         // A control of the bar, or a button anywhere below it, by its ID; null when there is none.
         public CommandBarControl this[string id]
         {
-            get
-            {
-                foreach (CommandBarControl control in controls)
-                {
-                    CommandBarControl found = control.Find(id);
-                    if (found != null)
-                    {
-                        return found;
-                    }
-                }
-                return null;
-            }
+            get { return CommandBarControl.Find(controls, id); }
         }
     }
 
