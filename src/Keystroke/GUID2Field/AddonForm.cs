@@ -37,7 +37,7 @@ namespace Keystroke.GUID2Field
         /// Descriptors of the chosen record kind. They are filled on load and searched by display
         /// name during the update.
         /// </summary>
-        private MutableEntityFieldDescriptor[] TheSelectedDescriptors0;
+        private MutableEntityFieldDescriptor[] TheSelectedDescriptors;
 
         #endregion Fields
 
@@ -59,7 +59,7 @@ namespace Keystroke.GUID2Field
         #region Private Methods
 
         // helper method to compare the title descriptor with the appropriate column name.
-        private MutableEntityFieldDescriptor SelectionPresent(string title, MutableEntityFieldDescriptor[] descriptorArray)
+        private MutableEntityFieldDescriptor FindDescriptor(string title, MutableEntityFieldDescriptor[] descriptorArray)
         {
             // The first descriptor whose display name matches exactly wins. If two fields share a
             // display name, the later ones are never picked.
@@ -126,29 +126,29 @@ namespace Keystroke.GUID2Field
             switch (CurrentChoice)
             {
                 case MainClass.MessageBoxChoices.Contacts:
-                    TheSelectedDescriptors0 = ActApp.ActFramework.Contacts.GetContactFieldDescriptors();
+                    TheSelectedDescriptors = ActApp.ActFramework.Contacts.GetContactFieldDescriptors();
                     break;
                 case MainClass.MessageBoxChoices.Companies:
-                    TheSelectedDescriptors0 = ActApp.ActFramework.Companies.GetCompanyFieldDescriptors();
+                    TheSelectedDescriptors = ActApp.ActFramework.Companies.GetCompanyFieldDescriptors();
                     break;
                 case MainClass.MessageBoxChoices.Groups:
-                    TheSelectedDescriptors0 = ActApp.ActFramework.Groups.GetGroupFieldDescriptors();
+                    TheSelectedDescriptors = ActApp.ActFramework.Groups.GetGroupFieldDescriptors();
                     break;
                 case MainClass.MessageBoxChoices.Opportunities:
-                    TheSelectedDescriptors0 = ActApp.ActFramework.Opportunities.GetMutableEntityFieldDescriptors();
+                    TheSelectedDescriptors = ActApp.ActFramework.Opportunities.GetMutableEntityFieldDescriptors();
                     break;
             }
 
             // Only writable fields are offered, so the chosen field can always take a value
             // through SetValue.
-            for (int i = 0; i < TheSelectedDescriptors0.Length; i++)
+            for (int i = 0; i < TheSelectedDescriptors.Length; i++)
             {
-                MutableEntityFieldDescriptor descriptors = TheSelectedDescriptors0[i];
-                if (descriptors.IsReadOnly)
+                MutableEntityFieldDescriptor descriptor = TheSelectedDescriptors[i];
+                if (descriptor.IsReadOnly)
                 {
                     continue;
                 }
-                comboBoxFields.Items.Add(descriptors.DisplayName);
+                comboBoxFields.Items.Add(descriptor.DisplayName);
             }
         }
 
@@ -265,7 +265,7 @@ namespace Keystroke.GUID2Field
                                 // The combo box holds only display names, so the descriptor is
                                 // found again by name for every record. It must come from the same
                                 // array that filled the combo box.
-                                MutableEntityFieldDescriptor theSelectedColumn = SelectionPresent(comboBoxFields.SelectedItem.ToString(), TheSelectedDescriptors0);
+                                MutableEntityFieldDescriptor theSelectedColumn = FindDescriptor(comboBoxFields.SelectedItem.ToString(), TheSelectedDescriptors);
 
                                 // The record's ID is written as text. The value only reaches the
                                 // database after the Update call below, so each record is saved on
@@ -383,7 +383,7 @@ namespace Keystroke.GUID2Field
                             while (enumerator.MoveNext())
                             {
                                 MutableEntity entity = (MutableEntity)enumerator.Current;
-                                MutableEntityFieldDescriptor theSelectedColumn = SelectionPresent(comboBoxFields.SelectedItem.ToString(), TheSelectedDescriptors0);
+                                MutableEntityFieldDescriptor theSelectedColumn = FindDescriptor(comboBoxFields.SelectedItem.ToString(), TheSelectedDescriptors);
 
                                 theSelectedColumn.SetValue(entity, entity.ID.ToString());
                                 progressBar.Increment(1);
