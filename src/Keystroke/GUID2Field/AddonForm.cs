@@ -196,11 +196,11 @@ namespace Keystroke.GUID2Field
                 {
                     // The lookup option is checked by default in the designer, so this path is the
                     // one used unless the user switches.
-                    UpdateChosenColumn();
+                    UpdateChosenColumnInLookup();
                 }
                 else
                 {
-                    UpdateChosenColumn2();
+                    UpdateChosenColumnInDatabase();
                 }
             }
             else
@@ -210,7 +210,7 @@ namespace Keystroke.GUID2Field
         }
 
         // Fills the chosen column of every record in the current lookup with the record's ID.
-        private void UpdateChosenColumn()
+        private void UpdateChosenColumnInLookup()
         {
             try
             {
@@ -339,7 +339,7 @@ namespace Keystroke.GUID2Field
 
 
         // Fills the chosen column of every record of the chosen kind in the database with the record's ID.
-        private void UpdateChosenColumn2()
+        private void UpdateChosenColumnInDatabase()
         {
             try
             {
