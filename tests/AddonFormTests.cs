@@ -83,7 +83,7 @@ namespace Keystroke.GUID2Field.Tests
             new User().On<AddonForm>(form =>
             {
                 fields = User.Field<ComboBox>(form, "comboBoxFields").Items.Cast<string>().ToArray();
-                records = User.Field<RadioButton>(form, "RadioButtonContact").Text;
+                records = User.Field<RadioButton>(form, "RadioButtonAllRecords").Text;
                 idle = Idle(form);
                 form.Close();
             }).Run(() => Form(kind).ShowDialog());
@@ -147,7 +147,7 @@ namespace Keystroke.GUID2Field.Tests
             User user = new User()
                 .On<AddonForm>(form =>
                 {
-                    User.Field<RadioButton>(form, "RadioButtonContact").Checked = true;
+                    User.Field<RadioButton>(form, "RadioButtonAllRecords").Checked = true;
                     Fill(form, "User 1");
                 })
                 .Answer("Yes")

@@ -11,7 +11,7 @@ namespace Keystroke.GUID2Field
         private Label labelField;
         private Button buttonOk;
         private GroupBox groupBoxRecords;
-        private RadioButton RadioButtonContact;
+        private RadioButton RadioButtonAllRecords;
         private RadioButton RadioButtonLookup;
         private Label labelPercent;
         private ProgressBar progressBar;
@@ -31,7 +31,7 @@ namespace Keystroke.GUID2Field
             this.labelField = new Label();
             this.buttonOk = new Button();
             this.groupBoxRecords = new GroupBox();
-            this.RadioButtonContact = new RadioButton();
+            this.RadioButtonAllRecords = new RadioButton();
             this.RadioButtonLookup = new RadioButton();
             this.labelPercent = new Label();
             this.progressBar = new ProgressBar();
@@ -72,7 +72,7 @@ namespace Keystroke.GUID2Field
             // 
             // groupBoxRecords
             // 
-            this.groupBoxRecords.Controls.Add(this.RadioButtonContact);
+            this.groupBoxRecords.Controls.Add(this.RadioButtonAllRecords);
             this.groupBoxRecords.Controls.Add(this.RadioButtonLookup);
             this.groupBoxRecords.Location = new Point(9, 41);
             this.groupBoxRecords.Margin = new Padding(2, 2, 2, 2);
@@ -83,16 +83,16 @@ namespace Keystroke.GUID2Field
             this.groupBoxRecords.TabStop = false;
             this.groupBoxRecords.Text = GetString(1276);
             // 
-            // RadioButtonContact
+            // RadioButtonAllRecords
             // 
-            this.RadioButtonContact.AutoSize = true;
-            this.RadioButtonContact.Location = new Point(123, 25);
-            this.RadioButtonContact.Margin = new Padding(2, 2, 2, 2);
-            this.RadioButtonContact.Name = GetString(1334);
-            this.RadioButtonContact.Size = new Size(39, 17);
-            this.RadioButtonContact.TabIndex = 1;
-            this.RadioButtonContact.Text = GetString(1348);
-            this.RadioButtonContact.UseVisualStyleBackColor = true;
+            this.RadioButtonAllRecords.AutoSize = true;
+            this.RadioButtonAllRecords.Location = new Point(123, 25);
+            this.RadioButtonAllRecords.Margin = new Padding(2, 2, 2, 2);
+            this.RadioButtonAllRecords.Name = GetString(1334);
+            this.RadioButtonAllRecords.Size = new Size(39, 17);
+            this.RadioButtonAllRecords.TabIndex = 1;
+            this.RadioButtonAllRecords.Text = GetString(1348);
+            this.RadioButtonAllRecords.UseVisualStyleBackColor = true;
             // 
             // RadioButtonLookup
             // 
