@@ -75,26 +75,26 @@ namespace Keystroke.GUID2Field
         }
 
         // Turn off the controls
-        private void Disabled(Control controlParent)
+        private void DisableControls(Control controlParent)
         {
             // Children are handled before the parent, recursively, so nested controls such as the
             // radio buttons in the group box change too.
             foreach (Control control in controlParent.Controls)
             {
-                Disabled(control);
+                DisableControls(control);
             }
 
             controlParent.Enabled = false;
         }
 
         // Turn on the controls
-        private void Enabled(Control controlParent)
+        private void EnableControls(Control controlParent)
         {
-            // This mirrors Disabled and is used to restore the form after a declined prompt or an
+            // This mirrors DisableControls and is used to restore the form after a declined prompt or an
             // error.
             foreach (Control control in controlParent.Controls)
             {
-                Enabled(control);
+                EnableControls(control);
             }
 
             controlParent.Enabled = true;
@@ -247,7 +247,7 @@ namespace Keystroke.GUID2Field
                         MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                     {
                         // going to use this to tell all the other little UI elements to shut down
-                        Disabled(this);
+                        DisableControls(this);
 
                         // Show the progress bar while the records are updated
                         ShowProgress();
@@ -298,13 +298,13 @@ namespace Keystroke.GUID2Field
                         MessageBox.Show(null, GetString(232), GetMessageTitle(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         // The form closes only after a finished run. Declining or failing leaves
                         // it open. A disabled form ignores Close under Mono, so it is enabled first.
-                        Enabled(this);
+                        EnableControls(this);
                         Close();
                     }
                     else
                     {
                         // If the user does not click Ok, then go back to our state of the world.
-                        Enabled(this);
+                        EnableControls(this);
                         ResetApp();
                     }
                 }
@@ -314,7 +314,7 @@ namespace Keystroke.GUID2Field
                     // back to its idle state.
                     MessageBox.Show(null, (GetString(298) + CurrentChoice.ToString() + GetString(328)),
                         GetMessageTitle(), MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                    Enabled(this);
+                    EnableControls(this);
                     ResetApp();
                 }
             }
@@ -332,7 +332,7 @@ namespace Keystroke.GUID2Field
                 }
                 // The form is re-enabled and the progress display is reset so the user can choose
                 // again after a failure.
-                Enabled(this);
+                EnableControls(this);
                 ResetApp();
             }
         }
@@ -371,7 +371,7 @@ namespace Keystroke.GUID2Field
                         MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                     {
                         // going to use this to tell all the other little UI elements to shut down
-                        Disabled(this);
+                        DisableControls(this);
 
                         // Show the progress bar while the records are updated
                         ShowProgress();
@@ -403,20 +403,20 @@ namespace Keystroke.GUID2Field
                         }
 
                         MessageBox.Show(null, GetString(232), GetMessageTitle(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                        Enabled(this);
+                        EnableControls(this);
                         Close();
                     }
                     else
                     {
                         // If the user does not click Ok, then go back to our state of the world.
-                        Enabled(this);
+                        EnableControls(this);
                         ResetApp();
                     }
                 }
                 else
                 {
                     MessageBox.Show(null, (GetString(298) + CurrentChoice.ToString() + GetString(838) + CurrentChoice.ToString() + GetString(926)), GetMessageTitle(), MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                    Enabled(this);
+                    EnableControls(this);
                     ResetApp();
                 }
             }
@@ -430,7 +430,7 @@ namespace Keystroke.GUID2Field
                 {
                     MessageBox.Show(null, ex.Message, GetMessageTitle(), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
-                Enabled(this);
+                EnableControls(this);
                 ResetApp();
             }
         }
