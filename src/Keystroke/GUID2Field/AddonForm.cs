@@ -451,7 +451,7 @@ namespace Keystroke.GUID2Field
         // The caption of the program's message boxes.
         private static string GetMessageTitle()
         {
-            return (string)Localization.LocalizedStrings.GetStringKey24();
+            return Localization.LocalizedStrings.GetStringKey24();
         }
 
         #endregion Private Methods

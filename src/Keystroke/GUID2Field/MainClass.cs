@@ -52,11 +52,11 @@ namespace Keystroke.GUID2Field {
             // The menu key is the part of the command ID before its last separator; the new button
             // is added under that Tools-menu control, so the ID must contain the separator or the
             // substring call throws.
-            CommandBarControl parentControl = (CommandBarControl) ACTApp.Explorer.CommandBarCollection[Reflector.GetString<Resources>(r=>r.menu_P_Tools)].ControlCollection[BarName];
+            CommandBarControl parentControl = ACTApp.Explorer.CommandBarCollection[Reflector.GetString<Resources>(r=>r.menu_P_Tools)].ControlCollection[BarName];
             CommandBarButton CmdBarButton = new CommandBarButton(strName, strName, null, strContextItemID, null, null);
             CmdBarButton.DisplayStyle = CommandBarControl.ItemDisplayStyle.TextOnly;
             CmdBarButton.Icon = null;
-            ACTApp.RegisterCommand(strContextItemID, new CommandHandler(Command.Invoke), RegisterType.Contact);
+            ACTApp.RegisterCommand(strContextItemID, Command, RegisterType.Contact);
             parentControl.AddSubItem(CmdBarButton);
         }
 
@@ -72,8 +72,8 @@ namespace Keystroke.GUID2Field {
             // The command is revoked before its button is removed, so the handler is gone even if
             // the menu lookup then fails.
             ACTApp.RevokeCommand(strContextItemID);
-            CommandBarControl barButtons = (CommandBarControl) ACTApp.Explorer.CommandBarCollection[Reflector.GetString<Resources>(r=>r.menu_P_Tools)].ControlCollection[strContextItemID];
-            ((CommandBarControl) ACTApp.Explorer.CommandBarCollection[Reflector.GetString<Resources>(r=>r.menu_P_Tools)].ControlCollection[GetCommandDotName(strContextItemID)]).RemoveSubItem(barButtons);
+            CommandBarControl barButton = ACTApp.Explorer.CommandBarCollection[Reflector.GetString<Resources>(r=>r.menu_P_Tools)].ControlCollection[strContextItemID];
+            ACTApp.Explorer.CommandBarCollection[Reflector.GetString<Resources>(r=>r.menu_P_Tools)].ControlCollection[GetCommandDotName(strContextItemID)].RemoveSubItem(barButton);
         }
         #endregion
         #endregion
