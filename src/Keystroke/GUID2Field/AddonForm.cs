@@ -13,7 +13,6 @@ using Act.Shared;
 using Act.Shared.Collections;
 using Act.UI;
 using System.Windows.Forms.Layout;
-using System.Collections;
 using Act.Framework;
 
 namespace Keystroke.GUID2Field
@@ -253,46 +252,32 @@ namespace Keystroke.GUID2Field
                         ShowProgress();
                         progressBar.Maximum = count;
 
-                        IEnumerator enumerator = theSelectedList.GetEnumerator();
-                        // The enumerator is disposed even when a record update throws. The outer
-                        // catch then shows the error.
-                        try
+                        // A record update that throws ends the loop. The outer catch then shows
+                        // the error.
+                        foreach (MutableEntity entity in theSelectedList)
                         {
-                            while (enumerator.MoveNext())
-                            {
-                                MutableEntity entity = (MutableEntity)enumerator.Current;
+                            // The combo box holds only display names, so the descriptor is
+                            // found again by name for every record. It must come from the same
+                            // array that filled the combo box.
+                            MutableEntityFieldDescriptor theSelectedColumn = FindDescriptor(comboBoxFields.SelectedItem.ToString(), TheSelectedDescriptors);
 
-                                // The combo box holds only display names, so the descriptor is
-                                // found again by name for every record. It must come from the same
-                                // array that filled the combo box.
-                                MutableEntityFieldDescriptor theSelectedColumn = FindDescriptor(comboBoxFields.SelectedItem.ToString(), TheSelectedDescriptors);
+                            // The record's ID is written as text. The value only reaches the
+                            // database after the Update call below, so each record is saved on
+                            // its own.
+                            theSelectedColumn.SetValue(entity, entity.ID.ToString());
+                            progressBar.Increment(1);
+                            // The percentage comes from records done against the total. For
+                            // example, 25 of 200 gives 12.5 before formatting.
+                            labelPercent.Text = ((double)progressBar.Value / count * 100).ToString(GetString(216)) + GetString(226);
 
-                                // The record's ID is written as text. The value only reaches the
-                                // database after the Update call below, so each record is saved on
-                                // its own.
-                                theSelectedColumn.SetValue(entity, entity.ID.ToString());
-                                progressBar.Increment(1);
-                                // The percentage comes from records done against the total. For
-                                // example, 25 of 200 gives 12.5 before formatting.
-                                labelPercent.Text = ((double)progressBar.Value / count * 100).ToString(GetString(216)) + GetString(226);
-
-                                // Saving per record means that if a later record throws, the
-                                // earlier ones keep the new value.
-                                entity.Update();
-                                // This pumps pending messages so the progress bar and label
-                                // repaint during the loop. The form's controls are already
-                                // disabled, so OK and the field choice cannot be used again
-                                // mid-run.
-                                Application.DoEvents();
-                            }
-                        }
-                        finally
-                        {
-                            IDisposable disposable = enumerator as IDisposable;
-                            if (disposable != null)
-                            {
-                                disposable.Dispose();
-                            }
+                            // Saving per record means that if a later record throws, the
+                            // earlier ones keep the new value.
+                            entity.Update();
+                            // This pumps pending messages so the progress bar and label
+                            // repaint during the loop. The form's controls are already
+                            // disabled, so OK and the field choice cannot be used again
+                            // mid-run.
+                            Application.DoEvents();
                         }
 
                         MessageBox.Show(null, GetString(232), GetMessageTitle(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -377,29 +362,16 @@ namespace Keystroke.GUID2Field
                         ShowProgress();
                         progressBar.Maximum = count;
 
-                        IEnumerator enumerator = theSelectedList.GetEnumerator();
-                        try
+                        foreach (MutableEntity entity in theSelectedList)
                         {
-                            while (enumerator.MoveNext())
-                            {
-                                MutableEntity entity = (MutableEntity)enumerator.Current;
-                                MutableEntityFieldDescriptor theSelectedColumn = FindDescriptor(comboBoxFields.SelectedItem.ToString(), TheSelectedDescriptors);
+                            MutableEntityFieldDescriptor theSelectedColumn = FindDescriptor(comboBoxFields.SelectedItem.ToString(), TheSelectedDescriptors);
 
-                                theSelectedColumn.SetValue(entity, entity.ID.ToString());
-                                progressBar.Increment(1);
-                                labelPercent.Text = ((double)progressBar.Value / count * 100).ToString(GetString(216)) + GetString(226);
+                            theSelectedColumn.SetValue(entity, entity.ID.ToString());
+                            progressBar.Increment(1);
+                            labelPercent.Text = ((double)progressBar.Value / count * 100).ToString(GetString(216)) + GetString(226);
 
-                                entity.Update();
-                                Application.DoEvents();
-                            }
-                        }
-                        finally
-                        {
-                            IDisposable disposable = enumerator as IDisposable;
-                            if (disposable != null)
-                            {
-                                disposable.Dispose();
-                            }
+                            entity.Update();
+                            Application.DoEvents();
                         }
 
                         MessageBox.Show(null, GetString(232), GetMessageTitle(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
