@@ -111,7 +111,7 @@ namespace Keystroke.GUID2Field
             PopulateComboBoxFields();
 
             // The record kind's name is appended to the radio button's existing text.
-            this.RadioButtonAllRecords.Text = (this.RadioButtonAllRecords.Text + CurrentChoice.ToString());
+            this.RadioButtonAllRecords.Text = this.RadioButtonAllRecords.Text + CurrentChoice.ToString();
         }
 
         // Populates the descriptors that grab and return the desired columns for the combobox.
